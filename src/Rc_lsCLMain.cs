@@ -183,6 +183,7 @@ namespace Rc_lsCL
 
             // ネットワーク接続
             NT_TcpIp tcpIp = new NT_TcpIp();
+            tcpIp.NT_NlbURL();
             bool bOk = tcpIp.TcpConnect();
             if (bOk == false)
             {

@@ -1,3 +1,4 @@
+using Rc_lsCL.EnvSetting;
 using Rc_lsCL.Network;
 using System;
 
@@ -99,7 +100,7 @@ namespace Rc_lsCL.Common
             // The return value means the server was reached, not that the credentials were
             // accepted. Callers must check ValidLogin for that.
             ServletResponse result = servlet.Login(userid, password);
-            if (result.StatusCode != Common.NT_StatusCode.NT_OK)
+            if (result.StatusCode != ServletStatusCode.Success)
             {
                 // サーバー接続できない場合
                 Program.Log.LG_Log("Login() NOTOK" + userid);
@@ -113,6 +114,9 @@ namespace Rc_lsCL.Common
                 Program.Log.LG_Log("Login() OK" + userid);
                 Program.Log.LG_Log("Login() sHospCd=" + result.GetResponse(ServletNode.sHospCd));
                 Program.Log.LG_Log("Login() sHospCd2=" + result.GetResponse(ServletNode.sHospCd2));
+                ES_SetSvr.inHashHospList[ServletNode.sHospCd] = result.GetResponse(ServletNode.sHospCd);
+                ES_SetSvr.inHashHospList[ServletNode.sHospCd2] = result.GetResponse(ServletNode.sHospCd2);
+                ES_SetSvr.inHashHospList[ServletNode.sCstmId] = result.GetResponse(ServletNode.sCstmId);
 
                 inValidLogin = true;
             }

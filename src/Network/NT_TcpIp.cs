@@ -123,9 +123,17 @@ namespace Rc_lsCL.Network
             {
                 return false;
             }
-            // Connect throws on failure rather than returning a status, so the null check below
-            // never catches a failed connection.
-            inSocket.Connect( sHostName, inNlbPt );
+            // Connect throws on failure rather than returning a status, so a server that cannot be
+            // reached is caught here and reported as false.
+            try
+            {
+                inSocket.Connect( sHostName, inNlbPt );
+            }
+            catch ( SocketException ex )
+            {
+                Program.Log.LG_Log( "TcpConnect() " + ex.Message );
+                return false;
+            }
             if ( inSocket == null )
             {
                 return false;
@@ -742,6 +750,7 @@ namespace Rc_lsCL.Network
             dicNlb.Add( "owlstart.owl-developer.net", "cl.devhost.example" );
             dicNlb.Add( "owl-checker.com", "cl.prodhost-a.example" );
             dicNlb.Add( "dalrinia.com", "cl.prodhost-b.example" );
+            dicNlb.Add( "localhost", "localhost" );
             return dicNlb;
         }
 
