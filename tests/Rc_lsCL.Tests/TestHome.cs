@@ -91,7 +91,9 @@ namespace Rc_lsCL.Tests
             }
             tcpServer = Process.Start(new ProcessStartInfo("python3",
                 string.Format("\"{0}\" \"{1}\" \"{2}\"", Path.Combine(Repo, "stubs", "tcp_server.py"),
-                    Path.Combine(Repo, "stubs", "users.tsv"), TcpRoot)) { UseShellExecute = false });
+                    Path.Combine(Repo, "stubs", "users.tsv"), TcpRoot))
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => StopTcpServer();
             for (int i = 0; i < 50; i++)
             {
                 try
