@@ -37,7 +37,7 @@ mkdir -p "$HOME_FOLDER"
 [Main]
 UserId=user01
 WebUrl=localhost
-WebCmd=xdg-open
+WebCmd=sensible-browser
 LogWrite=TRUE
 [Orca]
 OrcaDbSvr=localhost
