@@ -24,13 +24,15 @@ su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname='orca'\"" | 
     || su postgres -c "createdb -O orca orca"
 PGPASSWORD=orca psql -q -h localhost -U orca -d orca -f "$STUBS/orca_schema.sql" >/dev/null 2>&1
 
-# the login servlet stand-in over HTTPS
+# the login servlet stand-in over HTTPS, this checkout's own
 if [ ! -f "$RUN/cert.pem" ]; then
     openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost \
         -addext subjectAltName=DNS:localhost -keyout "$RUN/key.pem" -out "$RUN/cert.pem" 2>/dev/null
 fi
 cert-sync --quiet --user "$RUN/cert.pem" >/dev/null
-if ! listening 443; then
+if ! pgrep -f "$STUBS/login_server.py" >/dev/null || ! listening 443; then
+    # one that another checkout started serves that checkout's certificate
+    pkill -f "login_server.py" && sleep 0.5
     nohup python3 "$STUBS/login_server.py" "$STUBS/users.tsv" "$RUN/cert.pem" "$RUN/key.pem" 443 \
         >"$RUN/login_server.log" 2>&1 &
     wait_for 443

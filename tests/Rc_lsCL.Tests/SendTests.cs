@@ -49,7 +49,10 @@ namespace Rc_lsCL.Tests
         {
             string file = (string)typeof(Rc_lsCLMain).GetMethod("GetUkeFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
             string path = CM_Folder.MakeFolderUKE("Data") + @"\";
-            return (bool)typeof(Rc_lsCLMain).GetMethod("CreateUke", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { file, path });
+            bool ok = false;
+            Assert.Equal(0, TestHome.WithDialogs(() =>
+                ok = (bool)typeof(Rc_lsCLMain).GetMethod("CreateUke", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { file, path })));
+            return ok;
         }
 
         [Fact]
@@ -132,6 +135,25 @@ namespace Rc_lsCL.Tests
 
             Assert.Contains("ログインが接続できません。", History());
             Assert.Contains("(E) 送信が失敗しました。", TestHome.Log());
+        }
+
+        [Fact]
+        public void SendFailsWhenTheUploadToS3Fails()
+        {
+            Settings.Default["S3ServiceUrl"] = "http://localhost:1";
+            TestHome.Find<RadioButton>(form, "radioButtonSabo").Checked = true;
+            try
+            {
+                Assert.Equal(1, TestHome.Click(form, "btnUpload"));
+            }
+            finally
+            {
+                Settings.Default["S3ServiceUrl"] = "http://localhost:5000";
+            }
+
+            string log = TestHome.Log();
+            Assert.Contains("Error ; DataFolder ; NT_AwsS3.UploadFileAsyncMain()", log);
+            Assert.Contains("(E) 送信が失敗しました。", log);
         }
 
         [Fact]

@@ -28,7 +28,8 @@ namespace Rc_lsCL.Tests
             ES_SetSvr.inHashHospList[ServletNode.sHospCd] = "";
             ES_SetSvr.inHashHospList[ServletNode.sCstmId] = "";
 
-            Rc_lsCLMain main = Program.Start();
+            Rc_lsCLMain main = null;
+            Assert.Equal(0, TestHome.WithDialogs(() => main = Program.Start()));
             main.Show();
             Assert.True(main.LoginManager.ValidLogin);
             Assert.True(File.Exists(Path.Combine(TestHome.Folder, "LoginInfo.txt")));
