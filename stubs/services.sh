@@ -1,7 +1,8 @@
 #!/bin/bash
 # Starts the stand-ins that Rc_lsCL needs on this machine, each only when it is not running yet:
 #   PostgreSQL with the ORCA stand-in schema (orca_schema.sql) as role and database "orca",
-#   the login servlet stand-in (login_server.py, HTTPS on 443, its certificate trusted by Mono),
+#   the login servlet stand-in (login_server.py, HTTPS on 443, its certificate in ~/.rc_lscl
+#   trusted by Mono),
 #   S3 from moto's server on port 5000 with the bucket "rc-lscl".
 # The TCP server stand-in (tcp_server.py) is started by run.sh and by the tests themselves.
 # usage: services.sh RUN_FOLDER
@@ -24,16 +25,17 @@ su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname='orca'\"" | 
     || su postgres -c "createdb -O orca orca"
 PGPASSWORD=orca psql -q -h localhost -U orca -d orca -f "$STUBS/orca_schema.sql" >/dev/null 2>&1
 
-# the login servlet stand-in over HTTPS, this checkout's own
-if [ ! -f "$RUN/cert.pem" ]; then
+# the login servlet stand-in over HTTPS; one certificate for the machine, since Mono's store
+# keeps one certificate per subject
+CERT=$HOME/.rc_lscl
+if [ ! -f "$CERT/cert.pem" ]; then
+    mkdir -p "$CERT"
     openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost \
-        -addext subjectAltName=DNS:localhost -keyout "$RUN/key.pem" -out "$RUN/cert.pem" 2>/dev/null
+        -addext subjectAltName=DNS:localhost -keyout "$CERT/key.pem" -out "$CERT/cert.pem" 2>/dev/null
 fi
-cert-sync --quiet --user "$RUN/cert.pem" >/dev/null
-if ! pgrep -f "$STUBS/login_server.py" >/dev/null || ! listening 443; then
-    # one that another checkout started serves that checkout's certificate
-    pkill -f "login_server.py" && sleep 0.5
-    nohup python3 "$STUBS/login_server.py" "$STUBS/users.tsv" "$RUN/cert.pem" "$RUN/key.pem" 443 \
+cert-sync --quiet --user "$CERT/cert.pem" >/dev/null
+if ! listening 443; then
+    nohup python3 "$STUBS/login_server.py" "$STUBS/users.tsv" "$CERT/cert.pem" "$CERT/key.pem" 443 \
         >"$RUN/login_server.log" 2>&1 &
     wait_for 443
 fi
