@@ -8,7 +8,7 @@ RUN=$ROOT/.run
 HOME_FOLDER=$RUN/home
 
 need=""
-for pkg in mono-complete xvfb postgresql openssl gcc; do
+for pkg in mono-complete xvfb xauth postgresql openssl gcc; do
     dpkg -s "$pkg" >/dev/null 2>&1 || need="$need $pkg"
 done
 if [ -n "$need" ]; then
