@@ -31,6 +31,7 @@ namespace Rc_lsCL.Tests
             Settings.Default["S3ServiceUrl"] = "http://localhost:5000";
             // the first start's settings upgrade has run: it would reload what a test sets
             Settings.Default.LastVersion = "1.0.0.0";
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => StopTcpServer();
         }
 
         static string FindRepo()
@@ -93,7 +94,6 @@ namespace Rc_lsCL.Tests
                 string.Format("\"{0}\" \"{1}\" \"{2}\"", Path.Combine(Repo, "stubs", "tcp_server.py"),
                     Path.Combine(Repo, "stubs", "users.tsv"), TcpRoot))
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => StopTcpServer();
             for (int i = 0; i < 50; i++)
             {
                 try
