@@ -65,8 +65,8 @@ namespace Rc_lsCL.Common
             {
                 // 座標
                 PointF val2 = (PointF)_lpString;
-                // PointF is written with its float parts, but GetPrivateProfile reads them back
-                // with int.TryParse. A value such as "1.5,2" therefore reads back as (0,0).
+                // PointF is written with its float parts, and GetPrivateProfile reads them back
+                // as floats.
                 _lpString = string.Format("{0},{1}", val2.X, val2.Y);
             }
             else if (_lpString.GetType() == typeof(DateTime))
@@ -165,7 +165,7 @@ namespace Rc_lsCL.Common
                     PointF res_PointF = new PointF();
                     string[] parts = sb.ToString().Split(',');
 
-                    if (parts.Length >= 2 && int.TryParse(parts[0], out int res_x) && int.TryParse(parts[1], out int res_y))
+                    if (parts.Length >= 2 && float.TryParse(parts[0], out float res_x) && float.TryParse(parts[1], out float res_y))
                     {
                         res_PointF.X = res_x;
                         res_PointF.Y = res_y;

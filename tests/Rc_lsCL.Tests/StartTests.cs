@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using Rc_lsCL.Common;
 using Rc_lsCL.EnvSetting;
@@ -115,6 +116,14 @@ namespace Rc_lsCL.Tests
             Assert.Equal("user03", Settings.Default.UserId);
             Assert.Equal("", Settings.Default.WebUrl);
             Assert.True(Settings.Default.LogWrite);
+        }
+
+        [Fact]
+        public void APointReadsBackWithItsFractions()
+        {
+            CM_Ini.WritePrivateProfile("Main", "Point", new PointF(1.5f, 2.25f));
+
+            Assert.Equal(new PointF(1.5f, 2.25f), CM_Ini.GetPrivateProfile("Main", "Point", PointF.Empty));
         }
     }
 }
