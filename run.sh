@@ -19,6 +19,8 @@ bash stubs/services.sh "$RUN"
 export MONO_IOMAP=all AWS_ACCESS_KEY_ID=stand-in AWS_SECRET_ACCESS_KEY=stand-in AWS_REGION=us-east-1
 
 if [ "$1" = test ]; then
+    # the tests start their own TCP server stand-in on the same port
+    pkill -f "$ROOT/stubs/tcp_server.py" || true
     dotnet build tests/Rc_lsCL.Tests -c Release -nologo -v q
     exec xvfb-run -a dotnet test tests/Rc_lsCL.Tests -c Release --no-build -nologo
 fi

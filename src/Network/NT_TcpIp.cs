@@ -40,9 +40,8 @@ namespace Rc_lsCL.Network
         }
 
         /// <summary>
-        /// The socket is created once per instance; after TcpDisconnect sets it to null, a later
-        /// TcpConnect on the same instance dereferences null, so a new NT_TcpIp is needed per
-        /// connection.
+        /// The socket is created with the instance; after TcpDisconnect sets it to null, a later
+        /// TcpConnect on the same instance creates a new one.
         /// </summary>
         private Socket inSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
@@ -123,6 +122,10 @@ namespace Rc_lsCL.Network
             {
                 return false;
             }
+            if ( inSocket == null )
+            {
+                inSocket = new Socket( AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp );
+            }
             // Connect throws on failure rather than returning a status, so a server that cannot be
             // reached is caught here and reported as false.
             try
@@ -154,8 +157,12 @@ namespace Rc_lsCL.Network
             }
 
             // The close opcode is sent before the socket is closed so the server sees an orderly
-            // end of session rather than a dropped connection.
-            SendPacket( TcpInfo.OC_CLOSE );
+            // end of session rather than a dropped connection; a socket that is not connected
+            // is only closed.
+            if ( inSocket.Connected )
+            {
+                SendPacket( TcpInfo.OC_CLOSE );
+            }
 
             if ( inSocket != null )
             {
@@ -382,35 +389,37 @@ namespace Rc_lsCL.Network
             }
 
             //-- ↓ 현재 파일 사이즈 구하기
-            FileStream oFile = new FileStream(sFrFile, FileMode.Open, FileAccess.Read);
-            int        iLen  = (int)oFile.Length;
-            byte[]     btSData = BitConverter.GetBytes(iLen);
-            //-- ↓ 파일 사이즈 보내기  
-            byte[] btSData1 = new byte[1024];
+            using ( FileStream oFile = new FileStream(sFrFile, FileMode.Open, FileAccess.Read) )
+            {
+                int        iLen  = (int)oFile.Length;
+                byte[]     btSData = BitConverter.GetBytes(iLen);
+                //-- ↓ 파일 사이즈 보내기  
+                byte[] btSData1 = new byte[1024];
  
-            // The size is padded to exactly 10 ASCII digits, so the receiver can read a fixed 10
-            // bytes before the data.
-            String strSize = String.Format( "{0:d10}", iLen );
-            btSData1 = System.Text.Encoding.UTF8.GetBytes( strSize );
-            if (inSocket != null)
-            {
-                inSocket.Send(btSData1);
-            }
-
-            // One extra pass is always made; for a 2048-byte file this is 3 reads, and the last
-            // ReadBytes returns an empty array, sending nothing.
-            int        iR1       = iLen / 1024 + 1;
-            BinaryReader oFileR = new BinaryReader(oFile);
-
-            for ( int i1 = 0; i1 < iR1; i1++ )
-            {
-                btSData = oFileR.ReadBytes( 1024 );
-                if ( inSocket != null )
+                // The size is padded to exactly 10 ASCII digits, so the receiver can read a fixed 10
+                // bytes before the data.
+                String strSize = String.Format( "{0:d10}", iLen );
+                btSData1 = System.Text.Encoding.UTF8.GetBytes( strSize );
+                if (inSocket != null)
                 {
-                    inSocket.Send( btSData );
+                    inSocket.Send(btSData1);
                 }
+
+                // One extra pass is always made; for a 2048-byte file this is 3 reads, and the last
+                // ReadBytes returns an empty array, sending nothing.
+                int        iR1       = iLen / 1024 + 1;
+                BinaryReader oFileR = new BinaryReader(oFile);
+
+                for ( int i1 = 0; i1 < iR1; i1++ )
+                {
+                    btSData = oFileR.ReadBytes( 1024 );
+                    if ( inSocket != null )
+                    {
+                        inSocket.Send( btSData );
+                    }
+                }
+                oFileR.Close();
             }
-            oFileR.Close();
             return true;
         }
         #endregion IF - String + FileStream
@@ -439,10 +448,10 @@ namespace Rc_lsCL.Network
                 Program.Log.LG_Log("nRdataLen=" + nrdataLen);
         
                 //----------------------------------------------------
-                strPacket = System.Text.Encoding.UTF8.GetString(btSData1);
-                // The cut is by character count, assuming one byte per character; multi-byte UTF-8
-                // content makes the string shorter than the byte count and this Substring throws.
-                strPacket1 = strPacket.Substring(0, nrdataLen);
+                // Only the bytes received are decoded, so multi-byte UTF-8 content is cut by its
+                // byte count.
+                strPacket = System.Text.Encoding.UTF8.GetString(btSData1, 0, nrdataLen);
+                strPacket1 = strPacket;
             }    
             return strPacket1;
         }
@@ -473,8 +482,8 @@ namespace Rc_lsCL.Network
             {
                 int nrdataLen;
                 nrdataLen = this.inSocket.Receive(btSData1);
-                strPacket = System.Text.Encoding.UTF8.GetString(btSData1);
-                strPacket1 = strPacket.Substring(0, nrdataLen);
+                strPacket = System.Text.Encoding.UTF8.GetString(btSData1, 0, nrdataLen);
+                strPacket1 = strPacket;
             }
       
             return strPacket1;
@@ -523,14 +532,23 @@ namespace Rc_lsCL.Network
                 return false;
             }
 
-            // The file name used below is the whole body, not the part SetRecvInfo splits out
-            // after the first 8 characters; SetRecvInfo also throws when the body is shorter than
-            // 8.
+            // The file name is the part SetRecvInfo splits out after the first 8 characters;
+            // SetRecvInfo throws when the body is shorter than 8.
             RecvInfo recvInfo = SetRecvInfo( psData.sBodydata );
-            String   sFilename=psData.sBodydata;
+            String   sFilename=recvInfo.sFilename;
             Byte[]   btSData = new Byte[ 10 ];
             //------------------------------------------------------
-            int nrdataLen = inSocket.Receive( btSData );
+            // The 10 size digits may arrive in several parts.
+            int nrdataLen = 0;
+            while ( nrdataLen < btSData.Length )
+            {
+                int iR1 = inSocket.Receive( btSData, nrdataLen, btSData.Length - nrdataLen, SocketFlags.None );
+                if ( iR1 == 0 )
+                {
+                    return false;
+                }
+                nrdataLen += iR1;
+            }
             string str1 = System.Text.Encoding.UTF8.GetString( btSData );
             //------------------------------------------------------
             int iLen = int.Parse( str1 );
@@ -551,19 +569,24 @@ namespace Rc_lsCL.Network
                 return false;
             }
 
-            FileStream   oFileW = new FileStream( sDownFile, FileMode.Create, FileAccess.Write );
-            BinaryWriter oFile  = new BinaryWriter( oFileW );
-
-            // Reading continues until the announced size is reached; the last Receive may return
-            // bytes beyond that size, and all of them are written to the file.
-            while( iLen > iF1 )
+            using ( FileStream   oFileW = new FileStream( sDownFile, FileMode.Create, FileAccess.Write ) )
+            using ( BinaryWriter oFile  = new BinaryWriter( oFileW ) )
             {
-                nrdataLen = inSocket.Receive( btSData1 );
-                oFile.Write( btSData1, 0, nrdataLen );
-                iF1 = iF1 + nrdataLen;
-            }
+                // Reading continues until the announced size is reached, and no Receive asks for
+                // bytes beyond that size; a connection closed before it fails the download.
+                while( iLen > iF1 )
+                {
+                    nrdataLen = inSocket.Receive( btSData1, Math.Min( btSData1.Length, iLen - iF1 ), SocketFlags.None );
+                    if ( nrdataLen == 0 )
+                    {
+                        return false;
+                    }
+                    oFile.Write( btSData1, 0, nrdataLen );
+                    iF1 = iF1 + nrdataLen;
+                }
 
-            oFile.Close();
+                oFile.Close();
+            }
 
             FileInfo oFileInfo = new FileInfo( sDownFile );
             if( !oFileInfo.Exists )

@@ -2,8 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Rc_lsCL.Common;
 using Rc_lsCL.EnvSetting;
@@ -168,6 +171,70 @@ namespace Rc_lsCL.Tests
             Assert.Contains("(W) ユーザーIDまたはパスワードに誤りがあります。", log);
             Assert.Contains("(E) 送信が失敗しました。", log);
             Assert.False(File.Exists(Imports));
+        }
+
+        /// <summary>
+        /// A reply packet: the 65-character header that SetPacketStruct reads, then the body.
+        /// </summary>
+        static string Reply(string result, string body)
+        {
+            return "0000" + new string(' ', 42) + TcpInfo.OC_RECVFNAME + "00000000" + result + "0" + "0000" + body;
+        }
+
+        /// <summary>
+        /// An NT_TcpIp connected as SendData connects it, to a server on port 15123 in place of the
+        /// stand-in that sends each part apart and then closes.
+        /// </summary>
+        static NT_TcpIp Connect(params string[] parts)
+        {
+            TestHome.StopTcpServer();
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 15123);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            listener.Start();
+            Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    listener.Stop();
+                    foreach (string part in parts)
+                    {
+                        Thread.Sleep(300);
+                        byte[] bytes = Encoding.UTF8.GetBytes(part);
+                        client.GetStream().Write(bytes, 0, bytes.Length);
+                    }
+                }
+            });
+            NT_TcpIp tcpIp = new NT_TcpIp();
+            tcpIp.NT_NlbURL();
+            Assert.True(tcpIp.TcpConnect());
+            return tcpIp;
+        }
+
+        [Fact]
+        public void AReplyWithMultiByteTextIsReadWhole()
+        {
+            string reply = Reply(TcpInfoRlt.RT_OK, "取込を受け付けました");
+
+            Assert.Equal(reply, Connect(reply).RecvPacket(TcpInfo.OC_IMPORT));
+        }
+
+        [Fact]
+        public void AVersionFileIsSavedUnderItsNameAndFailsWhenCutShort()
+        {
+            string folder = Path.Combine(TestHome.Folder, "Install");
+            Settings.Default["InstallPath"] = folder;
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+
+            Assert.True(Connect(Reply(TcpInfoRlt.RT_READY, "12345678Rc_lsCL.zip"), "0000000005hello").RecvVersionFile());
+            Assert.Equal("hello", File.ReadAllText(Path.Combine(folder, "Rc_lsCL.zip")));
+
+            NT_TcpIp cut = Connect(Reply(TcpInfoRlt.RT_READY, "12345678Rc_lsCL.zip"), "0000000010hello");
+            Task<bool> download = Task.Run(() => cut.RecvVersionFile());
+            Assert.True(download.Wait(10000));
+            Assert.False(download.Result);
         }
     }
 }
