@@ -65,8 +65,10 @@ namespace Rc_lsCL.Network
                 return false;
             }
             // PWD with keepAlive true checks the credentials and leaves the control connection
-            // open for later requests.
-            return PrintWorkingDirectory(MakeUri(), true);
+            // open for later requests; credentials that fail it are not kept.
+            if(PrintWorkingDirectory(MakeUri(), true)) { return true; }
+            myCredentials = null;
+            return false;
         }
 
         /// <summary>
@@ -103,7 +105,7 @@ namespace Rc_lsCL.Network
         {
             try
             {
-                MakeDirectory(MakeUri(FtpDirectory.IF_IN, myRegUid));
+                if(!MakeDirectory(MakeUri(FtpDirectory.IF_IN, myRegUid))) { return false; }
             }
             catch
             {
