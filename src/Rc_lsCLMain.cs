@@ -235,6 +235,7 @@ namespace Rc_lsCL
                 {
                     // 受信結果失敗
                     Program.Log.LG_Log("失敗:SetPacketStruct() ");
+                    tcpIp.TcpDisconnect();
                     return false;
                 }
 
@@ -245,6 +246,7 @@ namespace Rc_lsCL
                 {
                     // 認証エラー 切断(これ以下の処理の必要なし)
                     Program.Log.LG_Log("失敗:DispayTcpResult() ");
+                    tcpIp.TcpDisconnect();
                     return false;
                 }
 

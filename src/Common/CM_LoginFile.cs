@@ -37,9 +37,8 @@ namespace Rc_lsCL.Common
             {
                 // ファイル出力の準備
                 inLogPathTry = System.IO.Path.Combine(Rc_lsCL.Properties.Settings.Default.HomeFolderPath, "LoginInfo.txt");
-                // OpenOrCreate does not truncate the file. If an older, longer file is present,
-                // its trailing text remains after the new lines.
-                FileStream fs = new FileStream(inLogPathTry, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read);
+                // Create truncates a file left from an earlier run.
+                FileStream fs = new FileStream(inLogPathTry, FileMode.Create, FileAccess.Write, FileShare.Read);
                 // Code page 932 is Shift_JIS, and LF_GetInfomation must read the file back with
                 // the same encoding.
                 StreamWriter writer = new StreamWriter(fs, Encoding.GetEncoding(932));

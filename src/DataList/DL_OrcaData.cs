@@ -367,6 +367,7 @@ namespace Rc_lsCL.DataList
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.ToString());
+                    ret = false;
                 }
             }
 
