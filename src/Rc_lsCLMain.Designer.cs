@@ -15,8 +15,8 @@ namespace Rc_lsCL
         private System.Windows.Forms.Button btnLogClear;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Button btnChromeCall;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.CheckBox checkBoxAa;
+        private System.Windows.Forms.Button btnEnd;
+        private System.Windows.Forms.CheckBox checkBoxAutoCheck;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -46,8 +46,8 @@ namespace Rc_lsCL
             this.btnLogClear = new System.Windows.Forms.Button();
             this.label3 = new System.Windows.Forms.Label();
             this.btnChromeCall = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
-            this.checkBoxAa = new System.Windows.Forms.CheckBox();
+            this.btnEnd = new System.Windows.Forms.Button();
+            this.checkBoxAutoCheck = new System.Windows.Forms.CheckBox();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -255,31 +255,31 @@ namespace Rc_lsCL
             this.btnChromeCall.UseVisualStyleBackColor = false;
             this.btnChromeCall.Click += new System.EventHandler(this.btnChromeCall_Click);
             // 
-            // button1
+            // btnEnd
             // 
-            this.button1.BackColor = System.Drawing.Color.DimGray;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.button1.Font = new System.Drawing.Font("Meiryo UI", 9F);
-            this.button1.ForeColor = System.Drawing.Color.FromArgb(241, 241, 241);
-            this.button1.Location = new System.Drawing.Point(430, 22);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(44, 52);
-            this.button1.TabIndex = 50;
-            this.button1.Text = "終了";
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnEnd.BackColor = System.Drawing.Color.DimGray;
+            this.btnEnd.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+            this.btnEnd.Font = new System.Drawing.Font("Meiryo UI", 9F);
+            this.btnEnd.ForeColor = System.Drawing.Color.FromArgb(241, 241, 241);
+            this.btnEnd.Location = new System.Drawing.Point(430, 22);
+            this.btnEnd.Name = "btnEnd";
+            this.btnEnd.Size = new System.Drawing.Size(44, 52);
+            this.btnEnd.TabIndex = 50;
+            this.btnEnd.Text = "終了";
+            this.btnEnd.UseVisualStyleBackColor = false;
+            this.btnEnd.Click += new System.EventHandler(this.btnEnd_Click);
             // 
-            // checkBoxAa
+            // checkBoxAutoCheck
             // 
-            this.checkBoxAa.AutoSize = true;
-            this.checkBoxAa.Font = new System.Drawing.Font("Meiryo UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.checkBoxAa.ForeColor = System.Drawing.Color.White;
-            this.checkBoxAa.Location = new System.Drawing.Point(302, 79);
-            this.checkBoxAa.Name = "checkBoxAa";
-            this.checkBoxAa.Size = new System.Drawing.Size(74, 19);
-            this.checkBoxAa.TabIndex = 51;
-            this.checkBoxAa.Text = "自動点検";
-            this.checkBoxAa.UseVisualStyleBackColor = true;
+            this.checkBoxAutoCheck.AutoSize = true;
+            this.checkBoxAutoCheck.Font = new System.Drawing.Font("Meiryo UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.checkBoxAutoCheck.ForeColor = System.Drawing.Color.White;
+            this.checkBoxAutoCheck.Location = new System.Drawing.Point(302, 79);
+            this.checkBoxAutoCheck.Name = "checkBoxAutoCheck";
+            this.checkBoxAutoCheck.Size = new System.Drawing.Size(74, 19);
+            this.checkBoxAutoCheck.TabIndex = 51;
+            this.checkBoxAutoCheck.Text = "自動点検";
+            this.checkBoxAutoCheck.UseVisualStyleBackColor = true;
             // 
             // Rc_lsCLMain
             // 
@@ -287,8 +287,8 @@ namespace Rc_lsCL
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(57, 57, 63);
             this.ClientSize = new System.Drawing.Size(480, 237);
-            this.Controls.Add(this.checkBoxAa);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.checkBoxAutoCheck);
+            this.Controls.Add(this.btnEnd);
             this.Controls.Add(this.btnChromeCall);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.btnLogClear);

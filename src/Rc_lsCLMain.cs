@@ -101,7 +101,7 @@ namespace Rc_lsCL
                 if (bOk)
                 {
                     // 成功メッセージ
-                    if (checkBoxAa.Checked)
+                    if (checkBoxAutoCheck.Checked)
                     {
                         // 自動点検
                         Program.Message.CM_Show(CM_DspMsgId.IMSG017);
@@ -322,7 +322,7 @@ namespace Rc_lsCL
                     ES_SetSvr.inHashHospList[ServletNode.sCstmId].ToString(),
                     tcpIp.sRegUid);
                 string sChangeCmd = TcpInfo.OC_IMPORT;
-                if (checkBoxAa.Checked)
+                if (checkBoxAutoCheck.Checked)
                 {
                     // 自動点検
                     sChangeCmd = TcpInfo.OC_IMPANDCHK;
@@ -581,11 +581,5 @@ namespace Rc_lsCL
         }
 
         #endregion
-        
-        
-        private void button1_Click(object sender, EventArgs e)
-        {
-            Close();
-        }
     }
 }

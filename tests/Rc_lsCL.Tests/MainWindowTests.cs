@@ -77,7 +77,7 @@ namespace Rc_lsCL.Tests
         [Fact]
         public void EndClosesTheWindow()
         {
-            TestHome.Click(form, "button1");
+            TestHome.Click(form, "btnEnd");
 
             Assert.True(form.IsDisposed);
         }

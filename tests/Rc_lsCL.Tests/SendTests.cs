@@ -120,7 +120,7 @@ namespace Rc_lsCL.Tests
         public void SendWithAutoCheckAsksForImportAndCheck()
         {
             TestHome.Find<RadioButton>(form, "radioButtonKubo").Checked = true;
-            TestHome.Find<CheckBox>(form, "checkBoxAa").Checked = true;
+            TestHome.Find<CheckBox>(form, "checkBoxAutoCheck").Checked = true;
 
             Assert.Equal(1, TestHome.Click(form, "btnUpload"));
 
