@@ -433,11 +433,11 @@ namespace Rc_lsCL
             if (File.Exists(sFullUkeZip)) { File.Delete(sFullUkeZip); }
 
             string sSryYm = GetSryym();
-            string sTateisyutusaki = GetTeisyutusaki();
+            string sTeisyutusaki = GetTeisyutusaki();
 
             // 共通の値取得処理（医保）
-            DL_OrcaData inORO = new DL_OrcaData();
-            bool bIok = inORO.DL_GetIR(sFullUke, sSryYm, sTateisyutusaki, out sCstmId);
+            DL_OrcaData orcaData = new DL_OrcaData();
+            bool bIok = orcaData.DL_GetIR(sFullUke, sSryYm, sTeisyutusaki, out sCstmId);
             if (bIok == false)
             {
                 // レセ作成エラー
@@ -470,7 +470,7 @@ namespace Rc_lsCL
             }
 
             // レセ（Ｒ）作成（医保）
-            bool rOk = inORO.DL_GetRE(sFullUke, sSryYm, sTateisyutusaki);
+            bool rOk = orcaData.DL_GetRE(sFullUke, sSryYm, sTeisyutusaki);
             if (rOk == false)
             {
                 // ファイル構築エラー(医保)
@@ -479,7 +479,7 @@ namespace Rc_lsCL
             }
 
             // レセ（Ｇ）作成
-            bool gOk = inORO.DL_GetGO(sFullUke);
+            bool gOk = orcaData.DL_GetGO(sFullUke);
             if (gOk == false)
             {
                 // ファイル構築エラー(歯科)
@@ -492,7 +492,7 @@ namespace Rc_lsCL
             {
                 // 正常に作成
                 listBoxHistory_Display(Program.Message.CM_GetDspMsg(CM_DspMsgId.IMSG012)
-                          + "(レセプト=" + inORO.sTotalcnt + " )");
+                          + "(レセプト=" + orcaData.sTotalcnt + " )");
                 return true;
             }
             else

@@ -65,7 +65,7 @@ namespace Rc_lsCL.Common
         {
             // The table is built again on each call. The constructor stores the result, so each
             // CM_DisplayMsg instance owns its own copy.
-            Dictionary<CM_DspMsgId, string> temp = new Dictionary<CM_DspMsgId, string>
+            return new Dictionary<CM_DspMsgId, string>
             {
                 { CM_DspMsgId.WMSG001, "(W) ユーザーIDが未入力です。" },
                 { CM_DspMsgId.WMSG002, "(W) パスワードが未入力です。" },
@@ -109,7 +109,6 @@ namespace Rc_lsCL.Common
                 { CM_DspMsgId.QMSG002, "(Q) 新しいプログラムをダウンロードしますか？" },
                 { CM_DspMsgId.QMSG003, "(Q) 既存のプログラムを削除し、新しいプログラムをインストールします。\nインストールしますか？" }
             };
-            return temp;
         }
 
         #endregion
@@ -174,11 +173,8 @@ namespace Rc_lsCL.Common
         {
             string msg = CM_GetDspMsg(id, args);
             string caption = "";
-            // These names are swapped: "icon" holds the buttons and "button" holds the icon. They
-            // are passed to MessageBox.Show in the right positions, so the order in the call is
-            // what matters.
-            MessageBoxButtons icon = MessageBoxButtons.OK;
-            MessageBoxIcon button = MessageBoxIcon.Asterisk;
+            MessageBoxButtons buttons = MessageBoxButtons.OK;
+            MessageBoxIcon icon = MessageBoxIcon.Asterisk;
             MessageBoxDefaultButton dbutton = MessageBoxDefaultButton.Button1;
 
             // The level comes only from the first character of the enum name, which is why the ID
@@ -187,22 +183,22 @@ namespace Rc_lsCL.Common
             if (lv.Equals("E"))
             {
                 caption = "< エラー >";
-                icon = MessageBoxButtons.OK;
-                button = MessageBoxIcon.Error;
+                buttons = MessageBoxButtons.OK;
+                icon = MessageBoxIcon.Error;
                 Program.Log.LG_WriteLine(LogLevel.Error, LogId.Message, msg);
             }
             else if (lv.Equals("W"))
             {
                 caption = "< 警告 >";
-                icon = MessageBoxButtons.OK;
-                button = MessageBoxIcon.Warning;
+                buttons = MessageBoxButtons.OK;
+                icon = MessageBoxIcon.Warning;
                 Program.Log.LG_WriteLine(LogLevel.Warning, LogId.Message, msg);
             }
             else if (lv.Equals("Q"))
             {
                 caption = "< 確認 >";
-                icon = MessageBoxButtons.YesNo;
-                button = MessageBoxIcon.Question;
+                buttons = MessageBoxButtons.YesNo;
+                icon = MessageBoxIcon.Question;
                 // Questions default to the second button (No), so pressing Enter does not confirm
                 // the change.
                 dbutton = MessageBoxDefaultButton.Button2;
@@ -211,8 +207,8 @@ namespace Rc_lsCL.Common
             else if (lv.Equals("I"))
             {
                 caption = "< 情報 >";
-                icon = MessageBoxButtons.OK;
-                button = MessageBoxIcon.Asterisk;
+                buttons = MessageBoxButtons.OK;
+                icon = MessageBoxIcon.Asterisk;
                 Program.Log.LG_WriteLine(LogLevel.Information, LogId.Message, msg);
             }
             else
@@ -221,7 +217,7 @@ namespace Rc_lsCL.Common
                 // the Asterisk icon. Assert does nothing, so nothing is recorded.
                 Program.Log.Assert("メッセージレベルを特定できません");
             }
-            return MessageBox.Show(msg, caption, icon, button, dbutton);
+            return MessageBox.Show(msg, caption, buttons, icon, dbutton);
         }
 
         /// <summary>

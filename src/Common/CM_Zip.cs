@@ -28,7 +28,7 @@ namespace Rc_lsCL.Common
         {
             // The archive name is the input name plus ".zip", written next to the input file. For
             // example, "UKE.txt" becomes "UKE.txt.zip".
-            string sInPathFile = sInFile + ExtZip;
+            string sZipFile = sInFile + ExtZip;
 
             // Changes the working directory for the whole process. AddFile and Save below depend
             // on this relative path.
@@ -38,12 +38,12 @@ namespace Rc_lsCL.Common
             {
                 zip.Password = sRegUid;
                 zip.AddFile(sInFile);
-                zip.Save(sInPathFile);
+                zip.Save(sZipFile);
             }
 
             // This is plain concatenation, so sInPath must end with a separator or the existence
             // check looks at the wrong path.
-            var sFilePath = sInPath + sInPathFile;
+            var sFilePath = sInPath + sZipFile;
             if (System.IO.File.Exists(sFilePath) == false)
             {
                 return false;
@@ -95,7 +95,6 @@ namespace Rc_lsCL.Common
         {
             var sInPath = System.IO.Path.GetDirectoryName(sInPathFile);
             var sInFile = System.IO.Path.GetFileName(sInPathFile);
-            var sOutFile = System.IO.Path.GetFileNameWithoutExtension(sInPathFile);
 
             System.IO.Directory.SetCurrentDirectory(sInPath);
 
