@@ -251,8 +251,7 @@ namespace Rc_lsCL
                 }
 
                 // 19-08-06 add
-                DateTime dt1 = System.DateTime.Now;
-                tcpIp.sRegUid = GetRegUid(ES_SetSvr.inHashHospList[ServletNode.sCstmId].ToString(), dt1);
+                tcpIp.sRegUid = GetRegUid(ES_SetSvr.inHashHospList[ServletNode.sCstmId].ToString(), DateTime.Now);
 
                 #region ポッチ除去
                 // Zip圧縮

@@ -43,7 +43,7 @@ namespace Rc_lsCL.Common
             {
                 // Empty parts are skipped, so no double separator appears. A null part throws
                 // NullReferenceException.
-                if (args[i].Equals(string.Empty).Equals(false))
+                if (!args[i].Equals(string.Empty))
                 {
                     sPath += Delimiter;
                     sPath += args[i];

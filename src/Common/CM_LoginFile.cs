@@ -102,7 +102,7 @@ namespace Rc_lsCL.Common
         {
             try
             {
-                if (System.IO.File.Exists(inLogPathTry).Equals(false))
+                if (!System.IO.File.Exists(inLogPathTry))
                 {
                     return string.Empty;
                 }

@@ -87,7 +87,6 @@ namespace Rc_lsCL.DataList
                     using (NpgsqlCommand cm = new NpgsqlCommand())
                     {
                         cm.Connection = cn;
-                        string sNow = DateTime.Now.ToString("yyyyMMdd");
                         // 有効期間中のIRを取ってくる
                         cm.CommandText = " SELECT A.kanricd, A.kanritbl, A.kbncd " +
                                                         " FROM TBL_SYSKANRI A " +
@@ -189,7 +188,6 @@ namespace Rc_lsCL.DataList
                     using (NpgsqlCommand cm = new NpgsqlCommand())
                     {
                         cm.Connection = cn;
-                        string sNow = DateTime.Now.ToString("yyyyMMdd");
                         // IRを全件取ってくる
                         cm.CommandText = string.Format(" SELECT A.kanricd, A.kanritbl, A.kbncd, A.styukymd, A.edyukymd " +
                                                         " FROM TBL_SYSKANRI A " +
@@ -255,7 +253,6 @@ namespace Rc_lsCL.DataList
                     using (NpgsqlCommand cm = new NpgsqlCommand())
                     {
                         cm.Connection = cn;
-                        string sNow = DateTime.Now.ToString("yyyyMMdd");
                         cm.CommandText = " SELECT C.ptnum, " +
                                                         "        A.birthday, " +
                                                         "        A.name, " +

@@ -237,7 +237,7 @@ namespace Rc_lsCL.Network
         private bool MakeDirectory(string uri)
         {
             // 存在確認
-            string parent = uri.Substring(0, uri.LastIndexOf("/"));
+            string parent = uri.Substring(0, uri.LastIndexOf(Delimiter));
             // The existence check compares full URIs, so it relies on ListDirectory building
             // entries in the same form as MakeUri. If the listing fails, an empty list comes back
             // and creation is attempted anyway.

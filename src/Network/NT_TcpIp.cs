@@ -339,10 +339,7 @@ namespace Rc_lsCL.Network
 
 			String strSendPacket = MakeTcpPacket(strOpcode);
 			
-			Byte[] btSData = new Byte[1025];
-            // GetBytes returns a new array, replacing the preallocated buffer, so the whole packet
-            // is sent regardless of that buffer's size.
-            btSData = System.Text.Encoding.UTF8.GetBytes(strSendPacket);
+			Byte[] btSData = System.Text.Encoding.UTF8.GetBytes(strSendPacket);
             if (inSocket != null)
 			{
 				// The return value of Send is not checked, so this method reports true even when
@@ -364,8 +361,7 @@ namespace Rc_lsCL.Network
             Program.Log.LG_Log("SendPacket(String strOpcode, String strMesg)" + strOpcode + strBodyData);
             String strSendPacket = MakeTcpPacket(strOpcode, strBodyData);
 
-            Byte[] btSData = new Byte[1024];
-            btSData = System.Text.Encoding.UTF8.GetBytes( strSendPacket );
+            Byte[] btSData = System.Text.Encoding.UTF8.GetBytes( strSendPacket );
             if (inSocket != null)
             {
                 inSocket.Send(btSData);
@@ -392,14 +388,12 @@ namespace Rc_lsCL.Network
             using ( FileStream oFile = new FileStream(sFrFile, FileMode.Open, FileAccess.Read) )
             {
                 int        iLen  = (int)oFile.Length;
-                byte[]     btSData = BitConverter.GetBytes(iLen);
+                byte[]     btSData;
                 //-- ↓ 파일 사이즈 보내기  
-                byte[] btSData1 = new byte[1024];
- 
                 // The size is padded to exactly 10 ASCII digits, so the receiver can read a fixed 10
                 // bytes before the data.
                 String strSize = String.Format( "{0:d10}", iLen );
-                btSData1 = System.Text.Encoding.UTF8.GetBytes( strSize );
+                byte[] btSData1 = System.Text.Encoding.UTF8.GetBytes( strSize );
                 if (inSocket != null)
                 {
                     inSocket.Send(btSData1);
@@ -434,7 +428,6 @@ namespace Rc_lsCL.Network
             Program.Log.LG_Log("RecvPacket(String strOpcode)" + strOpcode);
 
             string strPacket = "";
-            string strPacket1 = "";
             Byte[] btSData = new Byte[1025];
             Byte[] btSData1 = new Byte[1025];
 
@@ -451,9 +444,8 @@ namespace Rc_lsCL.Network
                 // Only the bytes received are decoded, so multi-byte UTF-8 content is cut by its
                 // byte count.
                 strPacket = System.Text.Encoding.UTF8.GetString(btSData1, 0, nrdataLen);
-                strPacket1 = strPacket;
             }    
-            return strPacket1;
+            return strPacket;
         }
 
         /// <summary>
@@ -471,11 +463,9 @@ namespace Rc_lsCL.Network
             Program.Log.LG_Log("strSPacket=" + strSPacket);
 
             string strPacket  = "";
-            string strPacket1 = "";
-            Byte[] btSData    = new Byte[1025];
             Byte[] btSData1   = new Byte[1025];
 
-            btSData = System.Text.Encoding.UTF8.GetBytes(strSPacket);
+            Byte[] btSData    = System.Text.Encoding.UTF8.GetBytes(strSPacket);
             Program.Log.LG_Log("btSData=" + btSData);
       
             if (this.inSocket != null)
@@ -483,10 +473,9 @@ namespace Rc_lsCL.Network
                 int nrdataLen;
                 nrdataLen = this.inSocket.Receive(btSData1);
                 strPacket = System.Text.Encoding.UTF8.GetString(btSData1, 0, nrdataLen);
-                strPacket1 = strPacket;
             }
       
-            return strPacket1;
+            return strPacket;
         }
 
         /// <summary>
