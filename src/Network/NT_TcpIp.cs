@@ -388,7 +388,6 @@ namespace Rc_lsCL.Network
             using ( FileStream oFile = new FileStream(sFrFile, FileMode.Open, FileAccess.Read) )
             {
                 int        iLen  = (int)oFile.Length;
-                byte[]     btSData;
                 //-- ↓ 파일 사이즈 보내기  
                 // The size is padded to exactly 10 ASCII digits, so the receiver can read a fixed 10
                 // bytes before the data.
@@ -406,7 +405,7 @@ namespace Rc_lsCL.Network
 
                 for ( int i1 = 0; i1 < iR1; i1++ )
                 {
-                    btSData = oFileR.ReadBytes( 1024 );
+                    byte[] btSData = oFileR.ReadBytes( 1024 );
                     if ( inSocket != null )
                     {
                         inSocket.Send( btSData );
