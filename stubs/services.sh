@@ -16,6 +16,9 @@ wait_for() { for _ in $(seq 1 50); do listening "$1" && return 0; sleep 0.2; don
 
 # PostgreSQL
 if ! listening 5432; then
+    # a server killed without a shutdown leaves its socket lock behind, naming a process that may
+    # linger unreaped; the new server would take it for a running one and refuse to start
+    rm -f /var/run/postgresql/.s.PGSQL.5432.lock
     service postgresql start >/dev/null
     wait_for 5432
 fi
